@@ -507,7 +507,7 @@ namespace GraphicControls
 
 		protected virtual void OnPaint(object sender, PaintEventArgs e)
 		{
-			if(!DesignMode)
+			if(!DesignMode && this.Image != null)
 				e.Graphics.DrawImage(this.Image, 0, 0, this.Size.Width, this.Size.Height);
             
 			if (this.Focused && !ClickRegionEnabled)

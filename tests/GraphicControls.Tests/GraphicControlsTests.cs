@@ -217,11 +217,15 @@ namespace GraphicControls.Tests
 		}
 
 
-		//NormalImage is mandatory
+		//NormalImage is mandatory; a button painted before it is set draws no image and does not throw
 		[Fact]
 		public void NullNormalImageThrows()
 		{
 			Assert.Throws<ArgumentException>(() => new GraphicButton().NormalImage = null);
+
+			GraphicButton unset = new GraphicButton();
+			unset.Size = new Size(40, 40);
+			unset.DrawToBitmap(new Bitmap(40, 40), new Rectangle(0, 0, 40, 40));
 		}
 
 		#endregion Tests
