@@ -96,7 +96,7 @@ namespace GraphicControls
 			if (this.Enabled == true)
 			{
 				//Check if the state of the button is not in the unpressed (mouse-outside) state and change it if so
-				if ((int)buttonState != (int)eButtonState.Normal)
+				if (buttonState != eButtonState.Normal)
 				{
 					this.Image = normalImage; //Reset the main image to the normal presentation
 					buttonState = eButtonState.Normal; //Note that the control is in normal state
@@ -130,7 +130,7 @@ namespace GraphicControls
 			else
 			{
 				//Check if the state of the button is not in the unpressed (mouse-outside) state and change it if so
-				if ((int)buttonState != (int)eButtonState.Normal)
+				if (buttonState != eButtonState.Normal)
 				{
 					//Replace the enabled state (systemset at the time a button instance is created to buttonImage) to 'buttonImageOff'
 					this.Image = normalImage;
@@ -196,7 +196,7 @@ namespace GraphicControls
 			if (this.Enabled == true)
 			{
 				//Check if the state of the button is not in the unpressed (mouse-outside) state and change it if so
-				if ((int)buttonState != (int)eButtonState.Normal)
+				if (buttonState != eButtonState.Normal)
 				{
 					//Set the image to the un-pressed state (this works for normal or mouseover images)
 					this.Image = normalImage;
@@ -276,7 +276,7 @@ namespace GraphicControls
 			else
 			{
 				//Check if the state of the button is not in the unpressed (mouse-outside) state and change it if so
-				if ((int)buttonState != (int)eButtonState.Normal)
+				if (buttonState != eButtonState.Normal)
 				{
 					//Replace the enabled state (systemset at the time a button instance is created to buttonImage) to 'buttonImageOff'
 					this.Image = normalImage;

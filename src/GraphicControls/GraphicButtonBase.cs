@@ -272,7 +272,7 @@ namespace GraphicControls
 
 				//If the button is meant to be displaying the normal image, upon 'setting' this
 				//image, display the image
-				if ((int)buttonState == (int)eButtonState.Normal)
+				if (buttonState == eButtonState.Normal)
 				{
 					this.Image = normalImage;
 				}
@@ -379,7 +379,7 @@ namespace GraphicControls
 				if (newButtonState == eButtonState.Normal)
 				{
 					//Check the currently set state, to see if the normal image is already set or not
-					if ((int)buttonState != (int)eButtonState.Normal)
+					if (buttonState != eButtonState.Normal)
 					{
 						//Set the displaying image for the button to the image specified during 'mouse up'
 						this.Image = normalImage;

@@ -113,7 +113,7 @@ namespace GraphicControls
 					else
 					{
 						//Check the currently set state, to see if the normal image is already set or not
-						if ((int)buttonState != (int)eButtonState.Normal)
+						if (buttonState != eButtonState.Normal)
 						{
 							//Set the displaying image for the button to the image specified during 'mouse up'
 							this.Image = normalImage;
@@ -258,7 +258,7 @@ namespace GraphicControls
 				else
 				{
 					//Check if the state of the button is not in the unpressed (mouse-outside) state and change it if so
-					if ((int)buttonState != (int)eButtonState.Normal)
+					if (buttonState != eButtonState.Normal)
 					{
 						this.Image = normalImage; //Reset the main image to the normal presentation
 						buttonState = eButtonState.Normal; //Note that the control is in normal state
@@ -293,7 +293,7 @@ namespace GraphicControls
 			else
 			{
 				//Check if the state of the button is not in the unpressed (mouse-outside) state and change it if so
-				if ((int)buttonState != (int)eButtonState.Normal)
+				if (buttonState != eButtonState.Normal)
 				{
 					this.Image = normalImage; //Reset the main image to the normal presentation
 					buttonState = eButtonState.Normal; //Note that the control is in normal state
@@ -391,7 +391,7 @@ namespace GraphicControls
 				else
 				{
 					//Check if the state of the button is not in the unpressed (mouse-outside) state and change it if so
-					if ((int)buttonState != (int)eButtonState.Normal)
+					if (buttonState != eButtonState.Normal)
 					{
 						//Replace the enabled state (systemset at the time a button instance is created to buttonImage) to 'buttonImageOff'
 						this.Image = normalImage;
