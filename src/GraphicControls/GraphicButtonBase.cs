@@ -541,7 +541,6 @@ namespace GraphicControls
 		//Utility function to process an incoming echo-state event
 		protected void OnGraphicButtonStateEchoHandler(object sender, GraphicButtonStateEventArgs e)
 		{
-			GraphicButtonBase buttonBase = (GraphicButtonBase)e.ButtonItem;
 			EchoButtonState(e.ButtonState);
 		}
 
